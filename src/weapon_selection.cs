@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ArabicSupport;
 using UnityEngine.UI;
 public class weapon_selection : MonoBehaviour
 {
