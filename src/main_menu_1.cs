@@ -51,7 +51,7 @@ public class main_menu_1 : MonoBehaviour {
 			isMusicMute = true;
 		else
 			isMusicMute = false;
-		if (PlayerPrefs.GetString ("Sound") == "yes")
+		if (PlayerPrefs.GetString ("Audio") == "yes")
 			isSoundMute = true;
 		else
 			isSoundMute = false;
