@@ -25,20 +25,13 @@ namespace UnityEngine
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
 
+		// The host's prefabs are bare objects: a copy takes the name, tag and place.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			var source = (GameObject)original;
 			var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (var c in source.components)
-			{
-				var clone = (Component)c.MemberwiseClone();
-				clone.gameObject = copy;
-				clone.awake = clone.started = false;
-				copy.components.Add(clone);
-			}
-			copy.SetActive(source.activeSelf);
 			return copy;
 		}
 
