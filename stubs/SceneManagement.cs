@@ -86,8 +86,9 @@ namespace UnityEngine.SceneManagement
 			Engine.loading = false;
 			foreach (var g in Engine.objects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray())
 				Engine.enable(g);
-			foreach (var c in Engine.objects.Where(g => !first && g.activeInHierarchy).SelectMany(g => g.components).ToArray())
-				Engine.call(c, "OnLevelWasLoaded", buildIndex);
+			if (!first)
+				foreach (var c in Engine.live())
+					Engine.call(c, "OnLevelWasLoaded", buildIndex);
 		}
 
 		internal static void advance()

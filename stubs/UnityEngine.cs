@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) =>
-			Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+			Engine.live().FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public class GameObject : Object
@@ -187,7 +187,8 @@ namespace UnityEngine
 			Input.mouse_down = false;
 		}
 
-		static IEnumerable<Component> live() =>
+		// The components of the active objects, as they stand when each object is reached.
+		internal static IEnumerable<Component> live() =>
 			objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToArray()).Where(c => !c.destroyed);
 
 		internal static void start(MonoBehaviour owner, IEnumerator body)
