@@ -54,6 +54,8 @@ public class AgentController : MonoBehaviour {
             agent.Warp(path[i]);
             i++;
             agent.SetDestination(path[i]);
+            // A trip that ended stopped the agent; a new destination does not restart it by itself.
+            agent.Resume();
 
             // The destination is computed asynchronously, and remainingDistance is not meaningful
             // until pathPending clears.

@@ -15,7 +15,8 @@ namespace UnityEngine
 		public bool pathPending;
 		public NavMeshPathStatus pathStatus = NavMeshPathStatus.PathComplete;
 		Vector3 destination;
-		bool moving;
+		// As in Unity, a stopped agent stays stopped, whatever its destination, until Resume.
+		bool moving, stopped;
 
 		public float remainingDistance => Vector3.Distance(transform.position, destination);
 		public void Warp(Vector3 position) => transform.position = position;
@@ -27,12 +28,13 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Stop(bool stopUpdates) => moving = false;
+		public void Stop(bool stopUpdates) => stopped = true;
+		public void Resume() => stopped = false;
 
 		void Update()
 		{
 			float step = speed * Time.deltaTime, left = remainingDistance;
-			if (moving)
+			if (moving && !stopped)
 				transform.position = left <= step ? destination : transform.position + (destination - transform.position) * (step / left);
 		}
 	}

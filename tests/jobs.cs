@@ -311,6 +311,8 @@ public class jobs
 		Assert.Equal("(3.0, 0.0, 4.0)", obj("agent").transform.position.ToString());
 		run("frames 100");
 		Assert.Equal("(6.0, 0.0, 8.0)", obj("agent").transform.position.ToString());
+		run("click 0 0", "frames 200");
+		Assert.Equal("(0.0, 0.0, 0.0)", obj("agent").transform.position.ToString());
 	}
 
 	[Fact]
