@@ -127,7 +127,7 @@ bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 
 bannerView.OnAdLoaded += HandleAdLoaded;
 bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-bannerView.OnAdLoaded += HandleAdOpened;
+bannerView.OnAdOpening += HandleAdOpened;
 bannerView.OnAdClosed += HandleAdClosed;
 bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 
@@ -167,6 +167,8 @@ adUnitId = inst_string2;
 }
 
 
+if(interstitial != null)
+interstitial.Destroy();
 interstitial = new InterstitialAd(adUnitId);
 
 interstitial.OnAdLoaded += HandleInterstitialLoaded;

@@ -65,6 +65,7 @@ namespace GoogleMobileAds.Api
 	{
 		public InterstitialAd(string adUnitId) : base(adUnitId) { }
 		public bool IsLoaded() => loaded;
+		public void Destroy() => Debug.Log("AdMob interstitial destroyed " + unit);
 
 		public void Show()
 		{
