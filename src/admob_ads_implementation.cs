@@ -79,9 +79,7 @@ interstitial.Show();
 else
 {
 
-int testss = 1;
-
-gameObject.SendMessage("rotate_ads",testss);
+gameObject.SendMessage("rotate_ads",1);
 
 
 RequestInterstitial();

@@ -51,9 +51,7 @@ GameObject.FindGameObjectWithTag("double_coins").SendMessage("check_again_for_ad
 else
 {
 
-int testss = 0;
-
-gameObject.SendMessage("rotate_ads",testss);
+gameObject.SendMessage("rotate_ads",0);
 
 
 }
