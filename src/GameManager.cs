@@ -30,9 +30,9 @@ public class GameManager :MonoBehaviour{
 	bool game_end_called;
 
 	void Awake () {
-		enemy_spawner _e_s = GameObject.FindGameObjectWithTag ("enemy_spawner").GetComponent<enemy_spawner>();
-		max_humvee = _e_s.number_of_humvees[level_no];
-		max_heli = _e_s.number_of_helis [level_no];
+		enemy_spawner spawner = GameObject.FindGameObjectWithTag ("enemy_spawner").GetComponent<enemy_spawner>();
+		max_humvee = spawner.number_of_humvees[level_no];
+		max_heli = spawner.number_of_helis [level_no];
 	}
 
 	void Start()
