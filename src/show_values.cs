@@ -9,7 +9,7 @@ public class show_values : MonoBehaviour {
 	int medic;
 	int airstrike;
 	public Text text;
-	int total_str;
+	int total_stars;
 	public enum value_type{coins,stars,medic,airstrike}
 	public value_type type;
 
@@ -50,7 +50,7 @@ public class show_values : MonoBehaviour {
 		else if(type==value_type.stars)
 		{
 			cal_stars ();
-			text.text=total_str.ToString();
+			text.text=total_stars.ToString();
 		}
 		else
 			Debug.Log ("select your type");
@@ -62,46 +62,46 @@ public class show_values : MonoBehaviour {
 	/// </summary>
 	public void cal_stars()
 	{
-		int weapon_length = 30;
+		int levels_per_mission = 30;
 		int value = 0;
-		string array2;
-		array2 = PlayerPrefs.GetString ("stars_value1");
+		string stars_value;
+		stars_value = PlayerPrefs.GetString ("stars_value1");
 		
-		for (int j = 1; j <= weapon_length; j++) {
+		for (int j = 1; j <= levels_per_mission; j++) {
 			
 			// Each string must hold at least 31 characters or the index throws. A non-digit adds
 			// -1.
-			char add_z = array2 [j];
-			int charger_z = (int)(System.Char.GetNumericValue (add_z));
-			value = value + charger_z;
+			char star_digit = stars_value [j];
+			int stars = (int)(System.Char.GetNumericValue (star_digit));
+			value = value + stars;
 			
 			
 			
 		}
-		array2 = PlayerPrefs.GetString ("stars_value2");
+		stars_value = PlayerPrefs.GetString ("stars_value2");
 		
-		for (int j = 1; j <= weapon_length; j++) {
+		for (int j = 1; j <= levels_per_mission; j++) {
 			
-			char add_z = array2 [j];
-			int charger_z = (int)(System.Char.GetNumericValue (add_z));
-			value = value + charger_z;
+			char star_digit = stars_value [j];
+			int stars = (int)(System.Char.GetNumericValue (star_digit));
+			value = value + stars;
 			
 			
 			
 		}
 		
-		array2 = PlayerPrefs.GetString ("stars_value3");
+		stars_value = PlayerPrefs.GetString ("stars_value3");
 		
-		for (int j = 1; j <= weapon_length; j++) {
+		for (int j = 1; j <= levels_per_mission; j++) {
 			
-			char add_z = array2 [j];
-			int charger_z = (int)(System.Char.GetNumericValue (add_z));
-			value = value + charger_z;
+			char star_digit = stars_value [j];
+			int stars = (int)(System.Char.GetNumericValue (star_digit));
+			value = value + stars;
 			
 			
 			
 		}
-		total_str= value;
+		total_stars= value;
 
 	}
 }
