@@ -77,9 +77,7 @@ public class loading_text : MonoBehaviour {
 			// The bar gets the raw value, so it tops out at 0.9 until it is forced to 0.98 and
 			// then 1.
 			loading_bar.fillAmount = ao.progress ;
-             float progress_float = (progress)  *100;
-
-			int percentage= (int)progress_float;
+			int percentage= (int)(progress *100);
 		
 
 			if (ao.progress == 0.9f) {
