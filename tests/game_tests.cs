@@ -17,14 +17,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of the game, through the scenes that the host builds, then the rules they rest on.
+/// A test for each part of the game, through the scenes that the host builds, then the rules they rest on.
 /// Each test starts as a first launch: nothing saved, the menu loaded and its first frame run.
 /// </summary>
-public class jobs
+public class game_tests
 {
 	readonly StringWriter log = new StringWriter();
 
-	public jobs()
+	public game_tests()
 	{
 		PlayerPrefs.DeleteAll();
 		ads_calling.ads_removed = GameManager1.make_weapon_selection = AdRequest.no_fill = false;
